@@ -32,13 +32,11 @@ Engine.Frame (0.1f);
 Console.WriteLine ($"Out of the room: static playing {radio.radioSource.isPlaying}, ghost volume {ghostVoice.volume}");
 
 Engine.Trigger ("OnTriggerEnter", level.key, level.player);
-// HasKey: as a door would ask.
 Console.WriteLine ($"Key: held {level.keyChain.HasKey ("Cellar")}, sound {level.keyChain.keySound.isPlaying}, in the level {Engine.level.Contains (level.key)}");
 
 Engine.Trigger ("OnTriggerEnter", level.exit, level.player);
 Console.WriteLine ($"Exit: win audio playing {level.winAudio.isPlaying}");
 
-// A hazard would call Die.
 PlayerManager death = level.death;
 death.Die ();
 for (int second = 1; second <= 6; second++)

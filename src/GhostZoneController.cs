@@ -36,12 +36,12 @@ public class GhostZoneController : MonoBehaviour
         }
         else if (col.gameObject.tag == "Player")
         {
-            // Clear the player's ghostZone if it is this one
+            // Clear the player's ghostZone and stop the radio if it is this one
             if (col.gameObject.GetComponent<RadioController>().currentGhostZone == this)
             {
                 col.gameObject.GetComponent<RadioController>().currentGhostZone = null;
+                col.gameObject.GetComponent<RadioController>().radioSource.Stop();
             }
-            col.gameObject.GetComponent<RadioController>().radioSource.Stop();
         }
     }
 }

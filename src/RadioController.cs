@@ -53,8 +53,15 @@ public class RadioController : MonoBehaviour
     {
         if (currentGhostZone != null)
         {
-            // Apply using only those in the ghostZone
-            activeGhost = currentGhostZone.ghostInRoom;
+            // Mute the ghosts no longer in the ghostZone, then apply using only those in it
+            for (i = 0; i < activeGhost.Count; i++)
+            {
+                if (!currentGhostZone.ghostInRoom.Contains(activeGhost[i]))
+                {
+                    activeGhost[i].ghostAudioSource.volume = 0;
+                }
+            }
+            activeGhost = new List<GhostController>(currentGhostZone.ghostInRoom);
         }
         else if (activeGhost.Count != 0)
         {

@@ -66,7 +66,6 @@ namespace UnityEngine
 
         public Vector3 (float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 
-        // Lands exactly on target once it is within maxDistanceDelta.
         public static Vector3 MoveTowards (Vector3 current, Vector3 target, float maxDistanceDelta)
         {
             float dx = target.x - current.x, dy = target.y - current.y, dz = target.z - current.z;
@@ -193,7 +192,6 @@ namespace UnityEngine.SceneManagement
     {
         public static Scene GetActiveScene () => new Scene ();
 
-        // Ends the objects of the level it replaces.
         public static void LoadScene (int sceneBuildIndex) => Engine.level.Clear ();
     }
 }

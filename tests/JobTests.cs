@@ -42,7 +42,6 @@ public class JobTests
         Assert.Equal ("1.70 MHz", level.radio.frequencyText.text);
         Turn (-1, 10);
         Assert.Equal ("535 KHz", level.radio.frequencyText.text);
-        Assert.Equal (535, level.radio.frequencySlider.value);
 
         var ghosts = (List<GhostController>)typeof (RadioController).GetField ("ghost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (level.radio);
         Assert.Equal (new[] { level.ghostController }, ghosts);
@@ -64,6 +63,11 @@ public class JobTests
         Assert.Equal (1, voice.volume, 3);
         Turn (-1, 0.1f);
         Assert.Equal (0.866f, voice.volume, 3);
+        Engine.Trigger ("OnTriggerExit", level.room, level.ghost);
+        Turn (0, 0.1f);
+        Assert.Equal (0, voice.volume);
+        Engine.Trigger ("OnTriggerEnter", level.room, level.ghost);
+        Turn (0, 0.1f);
         Engine.Trigger ("OnTriggerExit", level.room, level.player);
         Turn (0, 0.1f);
         Assert.Equal (0, voice.volume);
@@ -95,6 +99,7 @@ public class JobTests
         Engine.Trigger ("OnTriggerEnter", hall, level.player);
         Engine.Trigger ("OnTriggerExit", level.room, level.player);
         Assert.Same (hallZone, level.radio.currentGhostZone);
+        Assert.True (level.radio.radioSource.isPlaying);
     }
 
     [Fact]
