@@ -61,7 +61,8 @@ public class RadioController : MonoBehaviour
                     activeGhost[i].ghostAudioSource.volume = 0;
                 }
             }
-            activeGhost = new List<GhostController>(currentGhostZone.ghostInRoom);
+            activeGhost.Clear();
+            activeGhost.AddRange(currentGhostZone.ghostInRoom);
         }
         else if (activeGhost.Count != 0)
         {
