@@ -11,7 +11,7 @@ public class GhostAI : MonoBehaviour {
     void Start () {
         // A separate object keeps the spawn position fixed while the ghost moves.
         startNode = new GameObject ("Node").transform;
-        startNode.transform.position = transform.position;
+        startNode.position = transform.position;
     }
 
     // Update is called once per frame

@@ -12,7 +12,6 @@ namespace UnityEngine
     public class Transform
     {
         public Vector3 position;
-        public Transform transform => this;
     }
 
     public class GameObject
