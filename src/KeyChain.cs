@@ -18,14 +18,14 @@ public class KeyChain : MonoBehaviour
         keySound.Play();
     }
 
-    public void RemoveKey(string newKey)
+    public void RemoveKey(string keyID)
     {
-        key.Remove(newKey);
+        key.Remove(keyID);
     }
 
-    public bool HasKey(string newKey)
+    public bool HasKey(string keyID)
     {
-        if (key.Contains(newKey))
+        if (key.Contains(keyID))
         {
             return true;
         }
