@@ -116,8 +116,8 @@ public class RadioController : MonoBehaviour
         ghost.Add(newGhost);
     }
 
-    public void RemoveActiveGhost(GhostController newGhost)
+    public void RemoveActiveGhost(GhostController oldGhost)
     {
-        ghost.Remove(newGhost);
+        ghost.Remove(oldGhost);
     }
 }
